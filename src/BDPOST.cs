@@ -589,18 +589,16 @@ namespace DllBDPOST
         /// <returns></returns>
         public static string ToErJin(long value)
         {
-            long valint = 0;
+            string valint = "";
             long temval = 1;
-            // Digits are packed into a long in reverse and then reversed as text. For example, 6
-            // gives "110". The long limits this to small inputs.
+            // Digits are collected as text in reverse and then reversed. For example, 6 gives
+            // "110".
             while (temval != 0)
             {
                 temval = value / 2;
                 long valt = (value % 2); //余数
                 value = temval;
                 valint = valint + valt;
-                if (temval != 0)
-                    valint = valint * 10;
             }
             string aa = valint.ToString();
             long avc = aa.Length;
@@ -660,12 +658,11 @@ namespace DllBDPOST
         *******************************************/
         public static void ListView2Text(ListView listview, bool isSelected, string filename, Encoding encoding)
         {
-            bool IsUseCSV = true;
-            // The flag is named the opposite way from its use. A ".csv" name sets it false, which
-            // writes cells without commas. Any other name appends a comma after every cell, and
-            // cells are always separated by tabs.
+            bool IsUseCSV = false;
+            // A ".csv" name sets the flag, which appends a comma after every cell. Any other name
+            // writes plain cells, and cells are always separated by tabs.
             if(filename.EndsWith(".csv"))
-                IsUseCSV = false;
+                IsUseCSV = true;
             StreamWriter file = new StreamWriter(filename, false, encoding);
             try
             {
@@ -720,8 +717,9 @@ namespace DllBDPOST
         //清理无价值域名
         public static void ClearZore(ListView listview)
         {
-            // Rows whose state column reads "已注册" are removed while Items is being enumerated.
-            foreach (ListViewItem item in listview.Items)
+            // Rows whose state column reads "已注册" are removed. The walk runs over a copy of
+            // Items, so removing a row skips none of the rows after it.
+            foreach (ListViewItem item in new System.Collections.ArrayList(listview.Items))
             {
                 //这里这种判断不一定人人适用哪位考研若还想用这个方法得自己去判断一下是否合适
                 if (item.SubItems[1].Text.Equals("已注册"))
