@@ -133,10 +133,9 @@ namespace DllBDPOST
             Http.MaximumAutomaticRedirections = 9999;
             Http.Method = "GET";
             Http.AllowAutoRedirect = true;
-            // A new cookie container is used per request, so no cookies carry over between calls.
-            // The static myCookieContainer is not used here.
-            CookieContainer CookieContainer = new CookieContainer();
-            Http.CookieContainer = CookieContainer;
+            // The shared myCookieContainer goes with every request, so cookies carry over between
+            // calls.
+            Http.CookieContainer = myCookieContainer;
             HttpWebResponse response;
             try
             {
@@ -155,6 +154,7 @@ namespace DllBDPOST
                 // two search pages are decoded differently.
                 StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(encode));
                 string result = sr.ReadToEnd();
+                response.Close();
                 return result;
             }
             return "";
