@@ -135,7 +135,7 @@ public class LookupTests : IClassFixture<SitesFixture>
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
-        }).Start();
+        }) { IsBackground = true }.Start();
         var bdpost = new BDPOST { mYCookieContainer = new CookieContainer() };
         bdpost.mYCookieContainer.Add(new Uri(address), new Cookie("host", "1"));
         Assert.Equal("host=1", BDPOST.GetHtml(address, "utf-8"));
