@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -75,10 +74,7 @@ public class ListViewTests
     [Fact]
     public void ReadOneRefusesACopyThatIsNotGenuine()
     {
-        var bdpost = new BDPOST { ListView = Rows(), P_bar = new ProgressBar(), Pro_num = new Label(), L_state = new Label() };
-        BDPOST.url = "http://localhost/";
-        bdpost.KEYList = new List<string> { "a.com", "b.com" };
-        bdpost.PROKeyList = new List<string> { "a.com", "b.com" };
+        var bdpost = LookupTests.Host("a.com", "b.com");
         BDPOST.readOne();
         Assert.Equal("[此程序不是正版程序，请至官网下载]\r\n", bdpost.L_state.Text);
         Assert.Empty(bdpost.ListView.Items);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -55,7 +54,8 @@ public class LookupTests : IClassFixture<SitesFixture>
 {
     static readonly MethodInfo ReadIndex = typeof(BDPOST).GetMethod("ReadIndex", BindingFlags.NonPublic | BindingFlags.Static);
 
-    static BDPOST Host(params string[] names)
+    // A host as the example hands its controls over; url is not the official site.
+    internal static BDPOST Host(params string[] names)
     {
         var list = new ListView();
         list.Columns.Add("域名");
