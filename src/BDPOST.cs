@@ -259,10 +259,12 @@ namespace DllBDPOST
                     return;
                 }
                 string html = GetHtml("http://www.who.is/whois/" + kw + "/", "utf-8");
-                // An empty page also comes back when no response arrived. The name is then not
-                // removed, so readOne retries the same name.
+                // An empty page also comes back when no response arrived. The name is then
+                // dropped like an unreadable one, so the queue moves on.
                 if (html.Equals(""))
                 {
+                    ProKeyList.Remove(kw);
+                    Thread.Sleep(10);
                     readOne();
                     return;
                 }
