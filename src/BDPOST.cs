@@ -533,13 +533,13 @@ namespace DllBDPOST
             char[] chs = value.ToCharArray();
             char[] codes = code.ToCharArray();
             int codeFlag = 0;//密钥码的位置指标
-            for (int i = 0; i < codes.Length; i++)
+            for (int i = 0; i < chs.Length; i++)
             {
                 int m = (int)chs[i] ^ (int)codes[codeFlag];
                 result += m.ToString();
                 //对密钥码进行递增指向，如果超出这个长度则重头开始
                 codeFlag += 1;
-                if (codeFlag == chs.Length)
+                if (codeFlag == codes.Length)
                     codeFlag = 0;
             }
             return result;

@@ -58,10 +58,12 @@ public class HelperTests
     }
 
     [Fact]
-    public void XorOfBitStringsAndOfEqualStrings()
+    public void XorOfBitStringsAndOfStringsWithARepeatingKey()
     {
         Assert.Equal("110", BDPOST.EncodeE("101", "11"));
         Assert.Equal("0110", BDPOST.Encode("1100", "1010"));
+        Assert.Equal("1098", BDPOST.Encode("abc", "k"));
+        Assert.Equal("10", BDPOST.Encode("a", "kk"));
     }
 
     [Fact]
