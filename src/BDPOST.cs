@@ -116,7 +116,7 @@ namespace DllBDPOST
             for (int i = 0; i < n; i++)
             {
                 returnValue = (ulong)random.Next();
-                c = (char)('0' + (ushort)(returnValue % 10));
+                c = (char)('0' + returnValue % 10);
                 temp += c;
             }
             return temp;
@@ -386,7 +386,7 @@ namespace DllBDPOST
                     // example, 3 rows of 8 gives 37. KeyList must be non-empty and must not be
                     // smaller than the number of rows, or the value leaves the 0–100 range. Any
                     // such error is shown in the message box below.
-                    p_bar.Value = Convert.ToInt32(listView1.Items.Count * 100 / KeyList.Count);
+                    p_bar.Value = listView1.Items.Count * 100 / KeyList.Count;
                     listView1.Columns[0].Text = "域名(共:" + listView1.Items.Count.ToString() + "条)";
                 }
             }
@@ -447,7 +447,7 @@ namespace DllBDPOST
             {
                 // Each key character is replaced by its ASCII code in decimal, so "AB" becomes
                 // "6566".
-                a += Convert.ToString((Int16)(Encoding.ASCII.GetBytes(k.Substring(j, 1)))[0]);
+                a += Convert.ToString(Encoding.ASCII.GetBytes(k.Substring(j, 1))[0]);
             }
 
             string c = "";
@@ -473,7 +473,7 @@ namespace DllBDPOST
                 string d = Mid(a, i, 1);
                 s = EncodeE(Convert.ToString(K, 2), Convert.ToString(Convert.ToInt32(d), 2));
                 int ids = ToShijin(s);
-                tc += ((char)(ids)).ToString();
+                tc += (char)ids;
             }
             return tc;
         }
@@ -535,7 +535,7 @@ namespace DllBDPOST
             int codeFlag = 0;//密钥码的位置指标
             for (int i = 0; i < chs.Length; i++)
             {
-                int m = (int)chs[i] ^ (int)codes[codeFlag];
+                int m = chs[i] ^ codes[codeFlag];
                 result += m.ToString();
                 //对密钥码进行递增指向，如果超出这个长度则重头开始
                 codeFlag += 1;
@@ -575,7 +575,7 @@ namespace DllBDPOST
             int codeFlag = 0;//密钥码的位置指标
             for (int i = 0; i < chs.Length; i++)
             {
-                int m = (int)chs[i] ^ (int)codes[codeFlag];
+                int m = chs[i] ^ codes[codeFlag];
                 result += m.ToString();
                 //对密钥码进行递增指向，如果超出这个长度则重头开始
                 codeFlag += 1;
@@ -602,14 +602,14 @@ namespace DllBDPOST
                 value = temval;
                 valint = valint + valt;
             }
-            string aa = valint.ToString();
+            string aa = valint;
             long avc = aa.Length;
             string bb = string.Empty;
             for (int i = 0; i < avc; i++)
             {
                 bb = aa[i] + bb;
             }
-            return bb.ToString();
+            return bb;
         }
         /// <summary> 
         /// 二进制转十进制
@@ -638,7 +638,7 @@ namespace DllBDPOST
         /// <returns></returns>
         public static int ToShijin(string value)
         {
-            string resultString = value.ToString();
+            string resultString = value;
             int arrLength = resultString.Length;
             int result = 0;
             for (int i = 0; i < arrLength; i++)
