@@ -96,8 +96,7 @@ namespace DllBDPOST
         /// <returns></returns>
         public static string GetMD5(string str)
         {
-            string str2 = FormsAuthentication.HashPasswordForStoringInConfigFile(str, "md5");
-            return str2;
+            return FormsAuthentication.HashPasswordForStoringInConfigFile(str, "md5");
         }
         /// <summary>
         /// 生成随机
@@ -450,13 +449,10 @@ namespace DllBDPOST
                 a += Convert.ToString(Encoding.ASCII.GetBytes(k.Substring(j, 1))[0]);
             }
 
-            string c = "";
-
-            c = Right(t, 13);
-            string f = c;
+            string f = Right(t, 13);
             // f holds the last 13 characters of t and must parse as Int64. Those 13 characters are
             // appended to the key digits a and cut off from t before the pairs are read.
-            c = "00000101111101011101110100010111";
+            string c = "00000101111101011101110100010111";
             string g = Convert.ToString(Convert.ToInt64(f), 2);
             g = Right(g, 32);
             c = ToShijin(Encode(g, c)).ToString();
@@ -602,12 +598,10 @@ namespace DllBDPOST
                 value = temval;
                 valint = valint + valt;
             }
-            string aa = valint;
-            long avc = aa.Length;
             string bb = string.Empty;
-            for (int i = 0; i < avc; i++)
+            for (int i = 0; i < valint.Length; i++)
             {
-                bb = aa[i] + bb;
+                bb = valint[i] + bb;
             }
             return bb;
         }
@@ -638,14 +632,13 @@ namespace DllBDPOST
         /// <returns></returns>
         public static int ToShijin(string value)
         {
-            string resultString = value;
-            int arrLength = resultString.Length;
+            int arrLength = value.Length;
             int result = 0;
             for (int i = 0; i < arrLength; i++)
             {
                 // Each character must be a digit. For example, "1011" gives 8+0+2+1 = 11, and any
                 // character that is not a digit throws in int.Parse.
-                result += int.Parse(resultString[i].ToString()) * (int)Math.Pow(2, arrLength - 1 - i);
+                result += int.Parse(value[i].ToString()) * (int)Math.Pow(2, arrLength - 1 - i);
             }
             return result;
         }
@@ -675,7 +668,7 @@ namespace DllBDPOST
                         file.Write('\t');
                     if (!IsUseCSV)
                     {
-                        file.Write(ch.Text.Trim() ?? "");
+                        file.Write(ch.Text.Trim());
                     }
                     else
                     {
