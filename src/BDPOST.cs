@@ -106,7 +106,7 @@ namespace DllBDPOST
         public static string getFiveNum(int n)
         {
             string temp = string.Empty;
-            ulong returnValue = 0;
+            ulong randomValue = 0;
             char c;
             // A new Random is seeded from the clock on each call, so calls made close together can
             // return the same digits. Each digit is Next() mod 10, and the result has exactly n
@@ -114,8 +114,8 @@ namespace DllBDPOST
             Random random = new Random();
             for (int i = 0; i < n; i++)
             {
-                returnValue = (ulong)random.Next();
-                c = (char)('0' + returnValue % 10);
+                randomValue = (ulong)random.Next();
+                c = (char)('0' + randomValue % 10);
                 temp += c;
             }
             return temp;
@@ -215,16 +215,16 @@ namespace DllBDPOST
             if (string.IsNullOrEmpty(domainName)) return false;
             if (Regex.IsMatch(domainName, @"^[A-Za-z0-9]([A-Za-z0-9-]*\.)+[A-Za-z]{2,4}$"))
             {
-                return CheckStrIfAnd(domainName);
+                return HasValidLabels(domainName);
             }
             if (Regex.IsMatch(domainName, @"^[\u4e00-\u9fa5A-Za-z0-9]([\u4e00-\u9fa5A-Za-z0-9-]*\.)+([\u4e00-\u9fa5]{2}|[A-Za-z]{2,4})$"))
             {
-                return CheckStrIfAnd(domainName);
+                return HasValidLabels(domainName);
             }
             return false;
         }
 
-        private static bool CheckStrIfAnd(string domainName)
+        private static bool HasValidLabels(string domainName)
         {
             var ss = domainName.Split(new[] { '.' });
             // A name with no dot has only one part and is rejected.
@@ -481,17 +481,17 @@ namespace DllBDPOST
         /// <returns></returns>
         public static string GetRegValue(string RegexString, string RemoteStr)
         {
-            string MatchVale = "";
-            String SEP = "";
+            string MatchValue = "";
+            string separator = "";
             foreach (Match ma in Regex.Matches(RemoteStr, RegexString))
             {
-                MatchVale += (SEP + ma.Value);
-                SEP = "|";
+                MatchValue += (separator + ma.Value);
+                separator = "|";
             }
             // Tags are stripped only after all matches are joined, so "|" separators survive but
             // any markup in a match is removed.
-            MatchVale = System.Text.RegularExpressions.Regex.Replace(MatchVale, "<(.[^>]*)>", "");
-            return MatchVale;
+            MatchValue = Regex.Replace(MatchValue, "<(.[^>]*)>", "");
+            return MatchValue;
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace DllBDPOST
         /// <returns></returns>
         public static string ToErJin(long value)
         {
-            string valint = "";
+            string reversed = "";
             long temval = 1;
             // Digits are collected as text in reverse and then reversed. For example, 6 gives
             // "110".
@@ -596,14 +596,14 @@ namespace DllBDPOST
                 temval = value / 2;
                 long valt = (value % 2); //余数
                 value = temval;
-                valint = valint + valt;
+                reversed = reversed + valt;
             }
-            string bb = string.Empty;
-            for (int i = 0; i < valint.Length; i++)
+            string bits = string.Empty;
+            for (int i = 0; i < reversed.Length; i++)
             {
-                bb = valint[i] + bb;
+                bits = reversed[i] + bits;
             }
-            return bb;
+            return bits;
         }
         /// <summary> 
         /// 二进制转十进制
