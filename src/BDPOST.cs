@@ -587,21 +587,16 @@ namespace DllBDPOST
         /// <returns></returns>
         public static string ToErJin(long value)
         {
-            string reversed = "";
+            string bits = "";
             long temval = 1;
-            // Digits are collected as text in reverse and then reversed. For example, 6 gives
+            // Each remainder is put in front of the digits found so far. For example, 6 gives
             // "110".
             while (temval != 0)
             {
                 temval = value / 2;
                 long valt = (value % 2); //余数
                 value = temval;
-                reversed = reversed + valt;
-            }
-            string bits = string.Empty;
-            for (int i = 0; i < reversed.Length; i++)
-            {
-                bits = reversed[i] + bits;
+                bits = valt + bits;
             }
             return bits;
         }
